@@ -210,7 +210,7 @@ public class mainmenu : MonoBehaviour
 	{
 		ShowOptions options = new ShowOptions();
 		options.resultCallback = AdCallbackhanler;
-		if (Advertisement.isReady(zone))
+		if (Advertisement.IsReady(zone))
 		{
 			Advertisement.Show(zone, options);
 		}
