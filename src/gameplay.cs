@@ -860,15 +860,14 @@ public class gameplay : MonoBehaviour
 										Animal1 [7].SetActive (true);
 										cameras1 [7].SetActive (true);
 										Joystick1 [7].SetActive (true);
+						count2 = 1;
 								}
 								// Both count1 == 5 checks below run on the same frame. The first
-								// hides camera and joystick 7 and sets the target to 1. The second
-								// starts Controlswitch.
+								// hides camera and joystick 7. The second starts Controlswitch.
 								if (count1 == 5) {
 										Animal1 [7].SetActive (true);
 										cameras1 [7].SetActive (false);
 										Joystick1 [7].SetActive (false);
-										count2 = 1;
 								}
 								if (count1 == 5) {
 										StartCoroutine ("Controlswitch");
@@ -880,7 +879,8 @@ public class gameplay : MonoBehaviour
 
 	}
 		/// <summary>
-		/// An "Animal" trigger moves the first phase to its next stage. "EndOfGame" starts the
+		/// An "Animal" trigger moves the first phase to its next stage, and in the second phase it is
+		/// also a drop. "EndOfGame" starts the
 		/// second phase and adds 1000 to the stored total score on each entry.
 		/// </summary>
 		void OnTriggerEnter (Collider col)
@@ -890,6 +890,7 @@ public class gameplay : MonoBehaviour
 			Debug.Log("count");
 			pick = true;
 			Debug.Log("pick");
+			if (Endcontrol) { Drop = true; }
 			// This adds a component by its type name string.
 			col.gameObject.AddComponent("FalseControls");
 			Debug.Log("Wahtsthisdo");
