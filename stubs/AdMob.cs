@@ -17,7 +17,11 @@ public class AndroidAdMobController
     public void TagForChildDirectedTreatment(bool tag) { }
     public void RecordInAppResolution(GADInAppResolution resolution) { }
 
-    public void LoadInterstitialAd() => OnInterstitialLoaded();
+    public void LoadInterstitialAd()
+    {
+        UnityEngine.Debug.Log("AdMob: load interstitial");
+        OnInterstitialLoaded();
+    }
 
     public void StartInterstitialAd()
     {

@@ -40,6 +40,13 @@ public abstract class GameTest : IDisposable
         foreach (var line in lines) Game.Do(line);
     }
 
+    /// <summary>Lets the start's ads show, then forgets what was printed.</summary>
+    protected static void Fresh()
+    {
+        Do("wait 0.1");
+        Engine.log.Clear();
+    }
+
     protected static int Count(string line) => Engine.log.Count(l => l == line);
 
     public void Dispose()
