@@ -277,6 +277,7 @@ public class gameplay : MonoBehaviour
 						// index order as the first phase.
 						if (Endcontrol == true) {
 				  StartCoroutine ("WaitForNext");
+				trainObj.levelFinish = true;
 								if (count1 == 1) {
 										Animal1 [0].SetActive (true);
 										cameras1 [0].SetActive (true);
