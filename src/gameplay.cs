@@ -947,14 +947,14 @@ public class gameplay : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Joysticks 0 to 7 are all turned back on, including ones that were hidden for stages that
-		/// are not active.
+		/// Each joystick that Escape hid comes back only where its stage's camera is shown, so
+		/// joysticks of stages that are not active stay hidden.
 		/// </summary>
 		public void Resume ()
 		{
 				Time.timeScale = 1;
 				for (int i = 0; i <= 7; i++) {
-						Joystick [i].SetActive (true);	
+						Joystick [i].SetActive (cameras [i].activeSelf);	
 				}
 				paused.enabled = false;
 		}

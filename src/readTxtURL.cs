@@ -12,6 +12,7 @@ public class readTxtURL : MonoBehaviour
 	public GameObject btnObject;
 	public GameObject btnObject1;
 	public GameObject iconTex;
+	bool rndSet;
 
 
 	public void Start()
@@ -33,9 +34,10 @@ public class readTxtURL : MonoBehaviour
 	{
 		WWW iconW = new WWW("" + iconURL);
 		yield return iconW;
-		if (iconW.isDone) {
+		if (iconW.isDone && iconW.error == null) {
+			Texture2D iconTexture = iconW.texture;
 			Sprite iconSprite = new Sprite();
-			iconSprite = Sprite.Create(iconW.texture, new Rect(0, 0, iconW.texture.width, iconW.texture.height), new Vector2(50, 50));
+			iconSprite = Sprite.Create(iconTexture, new Rect(0, 0, iconTexture.width, iconTexture.height), new Vector2(50, 50));
 			btnObject.GetComponent<Image>().sprite = iconSprite;
 			btnObject1.GetComponent<Image>().sprite = iconSprite;
 		} else 
@@ -51,10 +53,10 @@ public class readTxtURL : MonoBehaviour
 		WWW r = new WWW("http://www.solnovik.com/links.txt");
 
 		yield return r;
-		if(r.isDone && r.bytesDownloaded > 0)
+		if(r.isDone && r.bytesDownloaded > 0 && int.TryParse(r.text, out rnd))
 		{
-			rnd=int.Parse(r.text);
 			rndNumber  = Random.Range(0,rnd);
+			rndSet = true;
 		}
 		else
 		{
@@ -73,10 +75,13 @@ public class readTxtURL : MonoBehaviour
 			if(w.error != null)
 			{
 				Debug.Log("Error .. " + w.error);
+				btnObject.SetActive (false);
+				btnObject1.SetActive (false);
 
 			}
 			else
 			{
+				while (!rndSet) yield return null;
 				string[] linesInFile = w.text.Split('^');
 				foreach (string line in linesInFile)
 				{

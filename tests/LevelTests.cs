@@ -195,18 +195,19 @@ public class LevelTests : GameTest
     [Fact]
     public void EscapePausesAndHidesTheJoysticksWhilePauseOnlyFreezes()
     {
-        Do("level 1", "press Resume", "press pause");
+        Do("level 1");
         var play = Find<gameplay>();
-        Assert.True(play.paused.enabled && Shown("joystick5"));
-        Assert.Equal(0, Time.timeScale);
         play.trainControls = true;
+        Do("press pause");
+        Assert.True(play.paused.enabled && play.trainControls && Shown("joystick0"));
+        Assert.Equal(0, Time.timeScale);
         Do("press Resume", "key Escape");
         Assert.True(play.paused.enabled);
         Assert.False(Shown("joystick5") || play.trainControls);
         Assert.Equal(0, Time.timeScale);
         Do("press Resume");
         Assert.False(play.paused.enabled);
-        Assert.True(Shown("joystick5"));
+        Assert.True(Shown("joystick0") && !Shown("joystick5"));
         Assert.Equal(1, Time.timeScale);
     }
 
