@@ -12,14 +12,14 @@ public class dooranim : MonoBehaviour {
     public DoorClose closeObj;
     public DoorOpen openObj;
     public gameplay gameObj;
-    OpenDoor12 Src;
+    OpenDoor12 secondDoorOpenObj;
 
     void Start () {
         gameObj = FindObjectOfType (typeof(gameplay)) as gameplay;
         anim = GetComponent<Animator> ();
         openObj = FindObjectOfType (typeof(DoorOpen)) as DoorOpen;
         closeObj = FindObjectOfType (typeof(DoorClose)) as DoorClose;
-        Src = FindObjectOfType (typeof(OpenDoor12)) as OpenDoor12;
+        secondDoorOpenObj = FindObjectOfType (typeof(OpenDoor12)) as OpenDoor12;
     }
 
 

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class gameOver : MonoBehaviour {
 
-    TrainController trainOnj;
+    TrainController trainObj;
     gameplay gameObj;
     public bool FalseControl;
     public allAds alladsObj;
@@ -12,7 +12,7 @@ public class gameOver : MonoBehaviour {
         adsOff = GameDataExample.IsBoostPurchased;
         alladsObj = FindObjectOfType (typeof(allAds)) as allAds;
         gameObj = FindObjectOfType (typeof(gameplay)) as gameplay;
-        trainOnj = FindObjectOfType (typeof(TrainController)) as TrainController;
+        trainObj = FindObjectOfType (typeof(TrainController)) as TrainController;
 
     }
 

@@ -31,7 +31,7 @@ public class gameplay : MonoBehaviour
 		public float myTimer;
 		public UnityEngine.UI.Scrollbar fuel;
 		public bool Endcontrol;
-		gameOver ControlFalse;
+		gameOver gameOverObj;
 		public bool Drop;
 		public bool timeStop;
 		private bool soundPlayed;
@@ -66,7 +66,7 @@ public class gameplay : MonoBehaviour
 						soundPlayed = false;
 						fuel.size = myTimer;
 						trainObj		= FindObjectOfType (typeof(TrainController)) as TrainController;
-						ControlFalse = FindObjectOfType (typeof(gameOver)) as gameOver;
+						gameOverObj = FindObjectOfType (typeof(gameOver)) as gameOver;
 						// A timeScale of 0 left over from a paused or failed screen would
 						// otherwise stay in effect when the scene reloads.
 						Time.timeScale = 1;

@@ -209,14 +209,14 @@ public class mainmenu : MonoBehaviour
 	public void ShowAd(string zone = "rewardedVideo")
 	{
 		ShowOptions options = new ShowOptions();
-		options.resultCallback = AdCallbackhanler;
+		options.resultCallback = AdCallbackHandler;
 		if (Advertisement.IsReady(zone))
 		{
 			Advertisement.Show(zone, options);
 		}
 	}
 	
-	void AdCallbackhanler(ShowResult result)
+	void AdCallbackHandler(ShowResult result)
 	{
 		switch (result)
 		{
