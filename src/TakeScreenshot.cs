@@ -11,7 +11,7 @@ public class TakeScreenshot : MonoBehaviour {
 			do {
 				screenshotCount++;
 				name = "screenshot"+screenshotCount+".png";
-			} while(System.IO.File.Exists(name));
+			} while(File.Exists(name));
 			Application.CaptureScreenshot(name);
 		}
 	}

@@ -32,12 +32,11 @@ public class readTxtURL : MonoBehaviour
 	// Loading Images
 	IEnumerator LoadImage(string iconURL)
 	{
-		WWW iconW = new WWW("" + iconURL);
+		WWW iconW = new WWW(iconURL);
 		yield return iconW;
 		if (iconW.isDone && iconW.error == null) {
 			Texture2D iconTexture = iconW.texture;
-			Sprite iconSprite = new Sprite();
-			iconSprite = Sprite.Create(iconTexture, new Rect(0, 0, iconTexture.width, iconTexture.height), new Vector2(50, 50));
+			Sprite iconSprite = Sprite.Create(iconTexture, new Rect(0, 0, iconTexture.width, iconTexture.height), new Vector2(50, 50));
 			btnObject.GetComponent<Image>().sprite = iconSprite;
 			btnObject1.GetComponent<Image>().sprite = iconSprite;
 		} else 
